@@ -21,7 +21,7 @@ public class GameTests {
 		PlayerPrefs.SetInt("Score", 0);
 		Frames(2);
 		Near(V(0, 0, 0.2f), car.transform.position);
-		Assert.Equal((2, 0, "3"), (car.score, other.score, Pref("Score")));
+		Assert.Equal((2, 0, "2"), (car.score, other.score, Pref("Score")));
 		car.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = bike });
 		Frames(245);
 		Near(V(0, 0, 0.2f), car.transform.position);
