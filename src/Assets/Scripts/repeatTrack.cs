@@ -117,29 +117,29 @@ public class repeatTrack : MonoBehaviour {
 			int randomValue = Random.Range(1,13);
 			
 			if(randomValue == 1)
-			Destroy(Instantiate (vic1, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic1, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 2)
-			Destroy(Instantiate (vic2, new Vector3(339, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 21);
+			Destroy(Instantiate (vic2, new Vector3(339, 1, (Bike.transform.position.z+300)), Quaternion.identity), 21);
 			else if(randomValue == 3)
-			Destroy(Instantiate (vic3, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic3, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 4)
-			Destroy(Instantiate (vic4, new Vector3(342, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic4, new Vector3(342, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 5)
-			Destroy(Instantiate (vic5, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic5, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 6)
-			Destroy(Instantiate (vic6, new Vector3(339, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic6, new Vector3(339, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 7)
-			Destroy(Instantiate (vic7, new Vector3(341, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic7, new Vector3(341, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 8)
-			Destroy(Instantiate (vic8, new Vector3(339, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic8, new Vector3(339, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 9)
-			Destroy(Instantiate (vic9, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic9, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 10)
-			Destroy(Instantiate (vic10, new Vector3(340, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic10, new Vector3(340, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 11)
-			Destroy(Instantiate (vic11, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic11, new Vector3(344, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 			else if(randomValue == 12)
-			Destroy(Instantiate (vic12, new Vector3(339, 1, (Bike.transform.position.z+300)), Quaternion.Euler (0,0,0)), 20);
+			Destroy(Instantiate (vic12, new Vector3(339, 1, (Bike.transform.position.z+300)), Quaternion.identity), 20);
 		}
 	
 	}
