@@ -9,9 +9,8 @@ public class TrackScript : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		if(transform.position.z+1274.7549f < bike.position.z){
-			float zAxies = transform.position.z+2550;
 			Vector3 pos = transform.position;
-			pos.z = zAxies;
+			pos.z += 2550;
 			transform.position = pos;
 		}
 	}
